@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 #if UNITY_5 && UNITY_ANDROID
 using UnityEngine.Advertisements;
 #endif

@@ -248,10 +248,12 @@ namespace GameExtention
         private static Action<string> nf;
         public void UniWebViewReload(string url)
         {
+            uniwebview.Load(url);
         }
 
         public void UniWebViewReload()
         {
+            UniWebViewReload(reloadurl);
         }
 
     }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ButtonManager : MonoBehaviour
+{
+	public bool top_limiter; // 上段ボタンの制限
+}
