@@ -57,9 +57,18 @@ public partial class PartTests
 		return animation;
 	}
 
-	static string Shown(SpriteRenderer[] sprites)
+	/// <summary>
+	/// Which sprites are fully shown after each step of half a second.
+	/// </summary>
+	static List<string> Steps(SpriteRenderer[] sprites, int count)
 	{
-		return string.Join("", sprites.Select(s => s.color.a > 0.99f ? "1" : "0"));
+		List<string> seen = new List<string>();
+		for (int i = 0; i < count; i++)
+		{
+			Player.Run(0.5f);
+			seen.Add(string.Join("", sprites.Select(s => s.color.a > 0.99f ? "1" : "0")));
+		}
+		return seen;
 	}
 
 	[Fact]
@@ -67,32 +76,18 @@ public partial class PartTests
 	{
 		SpriteFadeAnimation animation = FadeAnimation(SpriteFadeAnimation.AnimationType.Loop, out SpriteRenderer[] sprites);
 		animation.PlayForward();
-		List<string> seen = new List<string>();
-		for (int i = 0; i < 3; i++)
-		{
-			Player.Run(0.5f);
-			seen.Add(Shown(sprites));
-		}
-		Assert.Equal(new[] { "010", "100", "010" }, seen);
+		Assert.Equal(new[] { "010", "100", "010" }, Steps(sprites, 3));
 		animation.Stop();
-		Player.Run(1f);
-		Assert.Equal("001", Shown(sprites));
-		Player.Run(1f);
-		Assert.Equal("001", Shown(sprites));
+		Assert.Equal(new[] { "001", "001" }, Steps(sprites, 2));
 	}
 
 	[Fact]
-	public void CrossFadePingPongTurnsRoundAndOnceDoesNothing()
+	public void CrossFadePingPongTurnsRoundAndEndsThePassOnPauseAndOnceDoesNothing()
 	{
 		SpriteFadeAnimation animation = FadeAnimation(SpriteFadeAnimation.AnimationType.PingPong, out SpriteRenderer[] sprites);
 		animation.PlayReverse();
-		List<string> seen = new List<string>();
-		for (int i = 0; i < 4; i++)
-		{
-			Player.Run(0.5f);
-			seen.Add(Shown(sprites));
-		}
-		Assert.Equal(new[] { "010", "001", "010", "100" }, seen);
+		animation.Pause();
+		Assert.Equal(new[] { "010", "001", "010", "100", "100" }, Steps(sprites, 5));
 		SpriteFadeAnimation once = FadeAnimation(SpriteFadeAnimation.AnimationType.Once, out sprites);
 		once.PlayForward();
 		Assert.All(once.tween, t => Assert.False(t.enabled));

@@ -24,8 +24,6 @@ namespace UnityEngine
 		{
 			return new Vector3(a.x * (1f - t) + b.x * t, a.y * (1f - t) + b.y * t, a.z * (1f - t) + b.z * t);
 		}
-
-		public override string ToString() { return $"({x}, {y}, {z})"; }
 	}
 
 	public struct Color
@@ -40,8 +38,6 @@ namespace UnityEngine
 		{
 			return new Color(x.r * (1f - t) + y.r * t, x.g * (1f - t) + y.g * t, x.b * (1f - t) + y.b * t, x.a * (1f - t) + y.a * t);
 		}
-
-		public override string ToString() { return $"RGBA({r}, {g}, {b}, {a})"; }
 	}
 
 	public static class Mathf
@@ -56,7 +52,7 @@ namespace UnityEngine
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 
 		/// <summary>max is excluded.</summary>
-		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
+		public static int Range(int min, int max) { return random.Next(min, max); }
 	}
 
 	public struct Bounds
