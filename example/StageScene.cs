@@ -206,7 +206,8 @@ public static class StageScene
 	public static bool Tap(string name)
 	{
 		Collider target = Object.FindObjectsOfType<Collider>()
-			.Where(c => c.name == name && c.gameObject.activeInHierarchy && InView(Camera.main.WorldToScreenPoint(c.bounds.center)))
+			.Where(c => c.name == name && c.gameObject.activeInHierarchy)
+			.Where(c => Camera.main.WorldToScreenPoint(c.bounds.center) is Vector3 p && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height)
 			.OrderBy(c => c.bounds.min.z).FirstOrDefault();
 		if (target == null) return false;
 		Player.Pointer(Camera.main.WorldToScreenPoint(target.bounds.center), true);
@@ -214,10 +215,5 @@ public static class StageScene
 		Player.Pointer(Camera.main.WorldToScreenPoint(target.bounds.center), false);
 		Player.Frame();
 		return true;
-	}
-
-	static bool InView(Vector3 p)
-	{
-		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 }
