@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 point) { return point + Corner; }
 		public Vector3 WorldToScreenPoint(Vector3 point) { return point - Corner; }
-		public Ray ScreenPointToRay(Vector3 point) { return new Ray(ScreenToWorldPoint(new Vector3(point.x, point.y)), new Vector3(0f, 0f, 1f)); }
+		public Ray ScreenPointToRay(Vector3 point) { return new Ray { origin = ScreenToWorldPoint(new Vector3(point.x, point.y)) }; }
 	}
 
 	public static class Input
