@@ -42,6 +42,7 @@ string View()
 		"close-up: " + Or(game.up_screen.now_up),
 		"text: " + (text.obj.activeSelf ? text.label.text : "-"),
 		"items: " + Or(items),
+		"selected: " + Or(game.item.item_state),
 		"music: " + Or(audio.music) + (audio.paused ? " (paused)" : ""),
 		"moving: " + Or(moving));
 }

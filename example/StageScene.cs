@@ -201,7 +201,7 @@ public static class StageScene
 
 	/// <summary>
 	/// A tap at the place in view of the nearest active object with that name, through the input
-	/// and the raycast; false when none is in view.
+	/// and the raycast, or at an item slot where the UI camera shows it; false when neither is there.
 	/// </summary>
 	public static bool Tap(string name)
 	{
@@ -209,10 +209,12 @@ public static class StageScene
 			.Where(c => c.name == name && c.gameObject.activeInHierarchy)
 			.Where(c => Camera.main.WorldToScreenPoint(c.bounds.center) is Vector3 p && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height)
 			.OrderBy(c => c.bounds.min.z).FirstOrDefault();
-		if (target == null) return false;
-		Player.Pointer(Camera.main.WorldToScreenPoint(target.bounds.center), true);
+		Collider2D slot = Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy);
+		if (target == null && slot == null) return false;
+		Vector3 point = target != null ? Camera.main.WorldToScreenPoint(target.bounds.center) : UICamera.mainCamera.WorldToScreenPoint(slot.bounds.center);
+		Player.Pointer(point, true);
 		Player.Frame();
-		Player.Pointer(Camera.main.WorldToScreenPoint(target.bounds.center), false);
+		Player.Pointer(point, false);
 		Player.Frame();
 		return true;
 	}

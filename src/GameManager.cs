@@ -125,7 +125,7 @@ public class GameManager : GameEngine
     }
 
 	/// <summary>
-	/// Only the 3D hit gets a response here.
+	/// A 3D hit acts on the scene object; a 2D hit on an item slot taps that slot.
 	/// </summary>
 	protected virtual void Gimmic(Transform obj3d = null, Transform obj2d = null)
     {
@@ -219,6 +219,8 @@ public class GameManager : GameEngine
 		if (obj2d != null)
         {
 			obj2d_name = obj2d.name;
+			int box_num = item.item_box.IndexOf(obj2d.gameObject);
+			if (box_num != -1) item.ChangeItemState(box_num);
         }
 }
 

@@ -57,9 +57,9 @@ using UnityEngine.Events;
 		}
 
 		private void ToggleElement( int num ){
-			// Sprite mode changes nothing visible here, and reset skips it.
 			if( mode == Mode.Sprite ){
 				SpriteController temp = input_objs[num].GetComponent<SpriteController>();
+				temp.ChangeNum( input_num[num] );
 			}
 			else if( mode == Mode.Color ){	
 				SpriteRenderer temp = input_objs[num].GetComponent<SpriteRenderer>();
@@ -82,7 +82,9 @@ using UnityEngine.Events;
 				input_num[i] = 0;
 			}
 			for( int i = 0; i < input_objs.Length; i++ ){
-				if( mode == Mode.Sprite ) continue;
+				if( mode == Mode.Sprite ) {
+					input_objs[i].GetComponent<SpriteController>().ChangeNum( 0 );
+				}
 				else if( mode == Mode.Color ) {
 					input_objs[i].GetComponent<SpriteRenderer>().color = change_color[0];
 				}

@@ -39,7 +39,7 @@ using UnityEngine;
 			// Switching to Once lets the tween stop at the end of its current sweep instead of
 			// repeating.
 			tween.style = UITweener.Style.Once;
-			while( tween.enabled == false ){
+			while( tween.enabled ){
 	            yield return null ;
 			}
 		}

@@ -12,6 +12,11 @@ public class UnityPhysicsTrigger : MonoBehaviour
 		object_name = other.name;
 	}
 
+	void OnTriggerStay(Collider other)
+	{
+		object_name = other.name;
+	}
+
 	void OnTriggerExit(Collider other)
 	{
 		if (object_name == other.name) object_name = string.Empty;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using GameExtention;
@@ -32,7 +33,13 @@ public partial class PartTests
 		ShakeScreen shake = Add<ShakeScreen>("Screen", 100f, 0f);
 		shake.shake_position = new Vector3(10f, 0f);
 		Player.Frame();
-		shake.StartCoroutine(shake.ShakeStart(1f, 0.1f));
+		bool ended = false;
+		IEnumerator Shaking()
+		{
+			yield return shake.StartCoroutine(shake.ShakeStart(1f, 0.1f));
+			ended = true;
+		}
+		shake.StartCoroutine(Shaking());
 		List<float> xs = new List<float>();
 		for (int i = 0; i < 50; i++)
 		{
@@ -42,8 +49,10 @@ public partial class PartTests
 		Assert.InRange(xs.Min(), 100f, 102f);
 		Assert.Equal(110f, xs.Max());
 		Assert.True(shake.GetComponent<TweenPosition>().enabled);
+		Assert.False(ended);
 		Player.Run(0.2f);
 		Assert.False(shake.GetComponent<TweenPosition>().enabled);
+		Assert.True(ended);
 	}
 
 	SpriteFadeAnimation FadeAnimation(SpriteFadeAnimation.AnimationType type, out SpriteRenderer[] sprites)

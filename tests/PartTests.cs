@@ -50,13 +50,16 @@ public partial class PartTests
 		Assert.Equal(new[] { 1, 2, 3, -1 }, item.box_state);
 		Assert.Equal("item_03", item.item_sprite[2].spriteName);
 		Assert.Equal("Item3_use", item.item_state);
-		item.ChangeItemState(0);
-		item.ChangeItemState(0);
-		Assert.Equal("Item1_up", item.item_state);
-		Assert.True(item.item_box[0].transform.Find("ItemSelect").gameObject.activeSelf);
-		item.ChangeItemState(0);
+		GameObject mark = item.item_box[0].transform.Find("ItemSelect").gameObject;
+		List<string> seen = new List<string>();
+		for (int i = 0; i < 3; i++)
+		{
+			StageScene.Tap("ItemBox_00");
+			seen.Add(item.item_state + "/" + mark.activeSelf);
+		}
+		Assert.Equal(new[] { "Item1_use/True", "Item1_up/True", "/False" }, seen);
+		StageScene.Tap("ItemBox_03");
 		Assert.Equal("", item.item_state);
-		Assert.False(item.item_box[0].transform.Find("ItemSelect").gameObject.activeSelf);
 		item.ItemDisable(2);
 		Assert.Equal(new[] { 1, -1, 3, -1 }, item.box_state);
 		Assert.False(item.item_box[1].GetComponent<Collider2D>().enabled);
@@ -135,8 +138,25 @@ public partial class PartTests
 	}
 
 	[Fact]
-	public void TogglePositionAndRotationModesMoveAndReset()
+	public void ToggleSpritePositionAndRotationModesFollowAndReset()
 	{
+		Gimmic_ToggleObject switching = Toggle(Gimmic_ToggleObject.Mode.Sprite, out GameObject[] shown);
+		SpriteController[] controllers = shown.Select(obj => obj.AddComponent<SpriteController>()).ToArray();
+		foreach (SpriteController controller in controllers)
+		{
+			controller.sprites.AddRange(new[] { "s0", "s1", "s2" }.Select(name => new Sprite { name = name }));
+			StageScene.Set(controller, "unity_sprite", controller.GetComponent<SpriteRenderer>());
+		}
+		Player.Frame();
+		List<string> seen = new List<string>();
+		for (int i = 0; i < 3; i++)
+		{
+			switching.ToggleInput(0);
+			seen.Add(controllers[0].GetNowSprite());
+		}
+		switching.ToggleInput(0);
+		switching.ToggleInput(101);
+		Assert.Equal(new[] { "s1", "s2", "s0", "s0" }, seen.Append(controllers[0].GetNowSprite()));
 		Gimmic_ToggleObject moving = Toggle(Gimmic_ToggleObject.Mode.Position, out GameObject[] objs);
 		moving.ToggleInput(0);
 		moving.ToggleInput(0);
@@ -188,10 +208,14 @@ public partial class PartTests
 		Assert.Equal(slots[2].transform.localPosition, stones[0].transform.localPosition);
 		Assert.False(slots[2].GetComponent<Collider>().enabled);
 		drag.Event_ObjectPress(stones[1]);
+		Player.Frame();
+		Drop(stones[1], slots[2]);
+		Player.Frame();
 		Drop(stones[1], slots[0]);
 		Player.Frame();
 		drag.Event_ObjectRelease();
 		Player.Frame();
+		Assert.Equal("Egg1", slots[2].GetComponent<UnityPhysicsTrigger>().object_name);
 		Assert.Equal(new[] { "ng", "ok" }, fired);
 	}
 
