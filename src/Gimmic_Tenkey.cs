@@ -25,9 +25,9 @@ using UnityEngine.Events;
 			} else if( num == 101 ){
 				TenkeyReset();
 			} else {
-				// Digits are accepted while input_cnt <= input_max, so up to input_max + 1 can be
+				// Digits are accepted while input_cnt < input_max, so up to input_max can be
 				// entered. Autocheck fires only at exactly input_max.
-				if( input_cnt <= input_max ){
+				if( input_cnt < input_max ){
 					input_cnt++;
 					input_text = input_text + num;
 					NumberDisplay();

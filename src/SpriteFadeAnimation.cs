@@ -140,7 +140,8 @@ using UnityEngine;
 
 		/// <summary>
 		/// Goes forward through the list and then back. For example, 3 tweens give 0→1, 1→2, 2→1,
-		/// 1→0, which is 4 × interval per pass. PlayReverse runs the same sequence as PlayForward.
+		/// 1→0, which is 4 × interval per pass. PlayReverse starts from the last sprite:
+		/// 2→1, 1→0, 0→1, 1→2.
 		/// </summary>
 		private IEnumerator PingPongAnimationControll( string mode ){
 			if( tween[0].duration != interval ){
@@ -174,17 +175,6 @@ using UnityEngine;
 						yield return new WaitForSeconds( interval );
 					}
 				} else if( mode == "PlayReverse" ){
-					for( int i = 0; i < tween.Count - 1; i++ ){
-						tween[i].from = 1f;
-						tween[i].to = 0f;
-						tween[i].ResetToBeginning();
-						tween[i].PlayForward();
-						tween[i+1].from = 0f;
-						tween[i+1].to = 1f;
-						tween[i+1].ResetToBeginning();
-						tween[i+1].PlayForward();
-						yield return new WaitForSeconds( interval );
-					}
 					for( int i = tween.Count - 1; i > 0; i-- ){
 						tween[i].from = 1f;
 						tween[i].to = 0f;
@@ -194,6 +184,17 @@ using UnityEngine;
 						tween[i-1].to = 1f;
 						tween[i-1].ResetToBeginning();
 						tween[i-1].PlayForward();
+						yield return new WaitForSeconds( interval );
+					}
+					for( int i = 0; i < tween.Count - 1; i++ ){
+						tween[i].from = 1f;
+						tween[i].to = 0f;
+						tween[i].ResetToBeginning();
+						tween[i].PlayForward();
+						tween[i+1].from = 0f;
+						tween[i+1].to = 1f;
+						tween[i+1].ResetToBeginning();
+						tween[i+1].PlayForward();
 						yield return new WaitForSeconds( interval );
 					}
 				}

@@ -96,7 +96,7 @@ public partial class PartTests
 		SpriteFadeAnimation animation = FadeAnimation(SpriteFadeAnimation.AnimationType.PingPong, out SpriteRenderer[] sprites);
 		animation.PlayReverse();
 		animation.Pause();
-		Assert.Equal(new[] { "010", "001", "010", "100", "100" }, Steps(sprites, 5));
+		Assert.Equal(new[] { "010", "100", "010", "001", "001" }, Steps(sprites, 5));
 		SpriteFadeAnimation once = FadeAnimation(SpriteFadeAnimation.AnimationType.Once, out sprites);
 		once.PlayForward();
 		Assert.All(once.tween, t => Assert.False(t.enabled));

@@ -76,7 +76,7 @@ public partial class PartTests
 		tenkey.answer_text = "123";
 		tenkey.input_max = 3;
 		tenkey.autocheck = autocheck;
-		tenkey.display_num = Enumerable.Range(0, 4).Select(i => Add<SpriteRenderer>("Digit" + i).gameObject).ToArray();
+		tenkey.display_num = Enumerable.Range(0, 3).Select(i => Add<SpriteRenderer>("Digit" + i).gameObject).ToArray();
 		On(tenkey, "ok");
 		On(tenkey, "ng");
 		return tenkey;
@@ -88,11 +88,12 @@ public partial class PartTests
 		Gimmic_Tenkey tenkey = Tenkey(false);
 		tenkey.TenkeyInput(1);
 		tenkey.TenkeyInput(2);
-		Assert.Equal(new[] { true, true, false, false }, tenkey.display_num.Select(d => d.GetComponent<SpriteRenderer>().enabled));
+		Assert.Equal(new[] { true, true, false }, tenkey.display_num.Select(d => d.GetComponent<SpriteRenderer>().enabled));
 		tenkey.TenkeyInput(100);
 		tenkey.TenkeyInput(101);
 		Assert.All(tenkey.display_num, d => Assert.False(d.GetComponent<SpriteRenderer>().enabled));
-		foreach (int key in new[] { 1, 2, 3, 100 }) tenkey.TenkeyInput(key);
+		foreach (int key in new[] { 1, 2, 3, 4, 100 }) tenkey.TenkeyInput(key);
+		Assert.Equal("123", tenkey.input_text);
 		Assert.Equal(new[] { "ng", "ok" }, fired);
 	}
 
