@@ -141,10 +141,12 @@ public class GameManager : GameEngine
 				if(obj3d_name == "Sc03_Treehole" && stage_num < 6)
 				{
 					TextShow("Common", 12);
+					break;
 				}
 				else if(obj3d_name == "Sc01_BoxIn" && stage_num < 7)
 				{
 					TextShow("Common", 16);
+					break;
 				}
 				else if(up_screen.objects[i].transform.name == obj3d_name)
 				{
@@ -357,7 +359,7 @@ public class GameManager : GameEngine
 
     /// <summary>
     /// Only when interstitials are in use. Going to the background pauses all audio; coming back
-    /// outside stage 0 shows an interstitial and resumes audio.
+    /// resumes it, and outside stage 0 shows an interstitial.
     /// </summary>
     void OnApplicationPause(bool Pause)
     {
@@ -368,8 +370,8 @@ public class GameManager : GameEngine
 				if (stage_num != 0)
 				{
 					AdInterstitial.Instance.InterstitialShow();
-					if (AudioController.Instance != null) AudioController.UnpauseAll();
 				}
+				if (AudioController.Instance != null) AudioController.UnpauseAll();
 			}
 			else
 			{
@@ -380,7 +382,7 @@ public class GameManager : GameEngine
 
 	void OnDestroy()
     {
-		AdInterstitial.Instance.MovieDispose();
+		if(AdInterstitial.Instance != null) AdInterstitial.Instance.MovieDispose();
     }
 
 	public void CommonText(string obj_name)

@@ -27,7 +27,7 @@ public class ScreenManager : MonoBehaviour
     public void ScreenMove(string stagename)
     {
         // "Screen_00" to "Screen_15" map to indices 0 to 15, so screen_set needs an entry for each
-        // index used. Other names leave now_screen and prev_screen unchanged.
+        // index used. Other names leave now_screen unchanged and the current screen centered.
         switch (stagename)
         {
             case "Screen_00":
@@ -95,6 +95,7 @@ public class ScreenManager : MonoBehaviour
                 now_screen = 15;
                 break;
             default:
+                prev_screen = now_screen;
                 break;
         }
 

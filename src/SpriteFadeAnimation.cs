@@ -30,7 +30,7 @@ using UnityEngine;
 
 		/// <summary>
 		/// A running coroutine is reused, so a second call only clears the pause flag and keeps the
-		/// direction it was first started with until Stop.
+		/// direction it was first started with until Stop or the end of a paused pass.
 		/// </summary>
 		public void PlayForward(){
 			switch( animation_type ){
@@ -75,8 +75,8 @@ using UnityEngine;
 		}
 
 		/// <summary>
-		/// The coroutine reads this flag only between full passes. Its handle stays set, so a later
-		/// Play call starts no new coroutine until Stop clears it.
+		/// The coroutine reads this flag only between full passes. When it ends it clears its handle
+		/// and the flag as Stop does, so a later Play call starts a new one.
 		/// </summary>
 		public void Pause(){
 			animation_pause = true;
@@ -136,6 +136,8 @@ using UnityEngine;
 					tween[0].ResetToBeginning();
 				}
 			}
+			loop_animation = null;
+			animation_pause = false;
 		}
 
 		/// <summary>
@@ -199,6 +201,8 @@ using UnityEngine;
 					}
 				}
 			}
+			loop_animation = null;
+			animation_pause = false;
 		}
 
 	}

@@ -92,8 +92,8 @@ public class UpscreenManager : MonoBehaviour
 
     void UpscreenEnable(string screen_name)
     {
-		float x = gameObject.transform.localPosition.x;
-		float y = gameObject.transform.localPosition.y;
+		float x = gameObject.transform.position.x;
+		float y = gameObject.transform.position.y;
 
         // A name with no matching object moves nothing.
         for (int i = 0; i < objects.Count; i++)

@@ -91,12 +91,14 @@ public partial class PartTests
 	}
 
 	[Fact]
-	public void CrossFadePingPongTurnsRoundAndEndsThePassOnPauseAndOnceDoesNothing()
+	public void CrossFadePingPongTurnsRoundEndsThePassOnPausePlaysAgainAndOnceDoesNothing()
 	{
 		SpriteFadeAnimation animation = FadeAnimation(SpriteFadeAnimation.AnimationType.PingPong, out SpriteRenderer[] sprites);
 		animation.PlayReverse();
 		animation.Pause();
 		Assert.Equal(new[] { "010", "100", "010", "001", "001" }, Steps(sprites, 5));
+		animation.PlayReverse();
+		Assert.Equal(new[] { "010" }, Steps(sprites, 1));
 		SpriteFadeAnimation once = FadeAnimation(SpriteFadeAnimation.AnimationType.Once, out sprites);
 		once.PlayForward();
 		Assert.All(once.tween, t => Assert.False(t.enabled));

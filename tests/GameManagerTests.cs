@@ -240,12 +240,12 @@ public class GameManagerTests
 	}
 
 	[Fact]
-	public void ResumeOnStageZeroShowsNoInterstitial()
+	public void ResumeOnStageZeroShowsNoInterstitialButResumesAudio()
 	{
 		Play(0, "Screen_00");
 		Player.Pause(true);
 		Player.Pause(false);
 		Assert.Equal(0, AdInterstitial.Instance.shown);
-		Assert.True(AudioController.Instance.paused);
+		Assert.False(AudioController.Instance.paused);
 	}
 }
