@@ -78,8 +78,7 @@ public class ItemManager : MonoBehaviour
             if (box_state[i] == item_num)
             {
                 // Must come before box_state is reset, because ChangeItemState looks up
-                // data[box_state[box_num]] and -1 is out of range. Only the selected slot's
-                // selection is cleared.
+                // data[box_state[box_num]] and -1 is out of range.
                 if (pre_item_state == i) ChangeItemState(i, "none");
                 box_state[i] = -1;
 
