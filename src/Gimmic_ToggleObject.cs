@@ -58,22 +58,18 @@ using UnityEngine.Events;
 
 		private void ToggleElement( int num ){
 			if( mode == Mode.Sprite ){
-				SpriteController temp = input_objs[num].GetComponent<SpriteController>();
-				temp.ChangeNum( input_num[num] );
+				input_objs[num].GetComponent<SpriteController>().ChangeNum( input_num[num] );
 			}
 			else if( mode == Mode.Color ){	
-				SpriteRenderer temp = input_objs[num].GetComponent<SpriteRenderer>();
 				// change_color and change_transform are indexed by state, so each needs at least
 				// input_max entries.
-				temp.color = change_color[input_num[num]];
+				input_objs[num].GetComponent<SpriteRenderer>().color = change_color[input_num[num]];
 			}
 			else if( mode == Mode.Position ){
-				Transform temp = input_objs[num].transform;
-				temp.localPosition = change_transform[input_num[num]];
+				input_objs[num].transform.localPosition = change_transform[input_num[num]];
 			}
 			else if( mode == Mode.Rotation ){
-				Transform temp = input_objs[num].transform;
-				temp.localEulerAngles = change_transform[input_num[num]];
+				input_objs[num].transform.localEulerAngles = change_transform[input_num[num]];
 			}
 		}
 
@@ -97,13 +93,13 @@ using UnityEngine.Events;
 			}
 		}
 		public void ToggleCheck(){
-			string temp = string.Empty;
+			string input_text = string.Empty;
 			for( int i = 0; i < input_num.Length; i++ ){
 				// For example, states {2, 0, 1} give "201". A state of 10 or more adds two
 				// characters.
-				temp += input_num[i];
+				input_text += input_num[i];
 			}
-			if( temp == answer_text ){
+			if( input_text == answer_text ){
 				for( int i = 0; i < input_objs.Length; i++ ){
 					// Colliders are turned off on success so the solved objects can no longer be
 					// clicked.
