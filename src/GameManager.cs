@@ -108,8 +108,7 @@ public class GameManager : GameEngine
                 Gimmic(hit.transform);
             }
 
-            Camera c = ui_camera.GetComponent<Camera>();
-            Vector3 mousePosition = c.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 mousePosition = ui_camera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
 			Collider2D col = Physics2D.OverlapPoint(mousePosition);
             if(col)
             {
@@ -130,7 +129,6 @@ public class GameManager : GameEngine
 	protected virtual void Gimmic(Transform obj3d = null, Transform obj2d = null)
     {
 		string obj3d_name = string.Empty;
-		string obj2d_name = string.Empty;
 
 		if(obj3d != null){
 			obj3d_name = obj3d.name;
@@ -220,7 +218,6 @@ public class GameManager : GameEngine
 
 		if (obj2d != null)
         {
-			obj2d_name = obj2d.name;
 			int box_num = item.item_box.IndexOf(obj2d.gameObject);
 			if (box_num != -1) item.ChangeItemState(box_num);
         }
