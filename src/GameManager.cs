@@ -269,15 +269,15 @@ public class GameManager : GameEngine
 	/// </summary>
 	public void LocationMove(string location_name)
     {
-		int moving_left = 0;
-		int moving_right = 5;
+		int left_end = 0;
+		int right_end = 5;
         int now_screen = screen.now_screen;
 
         if (location_name == "left")
         {
-			if(now_screen == moving_left)
+			if(now_screen == left_end)
             {
-                screen.ScreenMove("Screen_0" + moving_right);
+                screen.ScreenMove("Screen_0" + right_end);
             }else 
             {
                 screen.ScreenMove("Screen_0" + (now_screen - 1));
@@ -285,9 +285,9 @@ public class GameManager : GameEngine
         }
         else if(location_name == "right")
         {
-			if(now_screen == moving_right)
+			if(now_screen == right_end)
             {
-                screen.ScreenMove("Screen_0" + moving_left);
+                screen.ScreenMove("Screen_0" + left_end);
             }else 
             {
                 screen.ScreenMove("Screen_0" + (now_screen + 1));
