@@ -24,11 +24,11 @@ public class ScreenManager : MonoBehaviour
 		now_screen = 0;
 	}
 
-    public void ScreenMove(string stagename)
+    public void ScreenMove(string location_name)
     {
         // "Screen_00" to "Screen_15" map to indices 0 to 15, so screen_set needs an entry for each
         // index used. Other names leave now_screen unchanged and the current screen centered.
-        switch (stagename)
+        switch (location_name)
         {
             case "Screen_00":
                 prev_screen = now_screen;
