@@ -160,14 +160,10 @@ namespace GameExtention
             {
                 return string.Empty;
             }
-            string deviceos = string.Empty;
-            string umaid = string.Empty;
-            deviceos = Constans.OS;
-            umaid = Constans.and_aid;
 
             // For example, "?os=android&aid=" followed by and_aid. Each entry with a non-empty key
             // and a non-empty value is then appended in list order through its ToString.
-            string umadata = PublicMethod.StringBuild("?os=", deviceos, "&aid=", umaid);
+            string umadata = PublicMethod.StringBuild("?os=", Constans.OS, "&aid=", Constans.and_aid);
             getdatas.ForEach(getdata =>
             {
                 if (!string.IsNullOrEmpty(getdata.data.Key) && !string.IsNullOrEmpty(getdata.data.Value))
@@ -245,7 +241,6 @@ namespace GameExtention
             ViewStat = false;
         }
 
-        private static Action<string> nf;
         public void UniWebViewReload(string url)
         {
             uniwebview.Load(url);
