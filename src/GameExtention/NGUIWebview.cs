@@ -142,12 +142,12 @@ namespace GameExtention
 			var right_top = ui_camera.WorldToScreenPoint (spritecoll2d.bounds.max);
 
 			// The values are truncated to whole pixels. On a 1080x1920 screen with corners at
-			// (100,300) and (980,1500), left is 100, top is 300, right is 100 and bottom is 420.
+			// (100,300) and (980,1500), left is 100, bottom is 300, right is 100 and top is 420.
 			int left = (int)left_bottom.x;
-			int top = (int)left_bottom.y;
+			int bottom = (int)left_bottom.y;
             int right = Screen.width - (int)right_top.x;
-			int bottom = Screen.height - (int)right_top.y;
-			margin = new AdSettings.WebView.AdWebViewSettings.Margin (left, bottom, right, top);
+			int top = Screen.height - (int)right_top.y;
+			margin = new AdSettings.WebView.AdWebViewSettings.Margin (left, top, right, bottom);
 
             // The collider is switched off once the margin is stored.
             spritecoll2d.enabled = false;
