@@ -18,15 +18,16 @@ public class SpriteController : MonoBehaviour {
 	public List<Sprite> sprites;
 
 	/// <summary> 各画像のname情報） </summary>
-	private List<string> name = new List<string>();
+	private List<string> sprite_names = new List<string>();
 
 	/// <summary>
 	/// 画像の名前情報を取得する関数
 	/// </summary>
 	void Awake(){
 		for(int i = 0; i < sprites.Count; i++){
-			// name is built once here, so sprites changed after Awake are not matched by Change.
-			name.Add(sprites[i].name);
+			// sprite_names is built once here, so sprites changed after Awake are not matched by
+			// Change.
+			sprite_names.Add(sprites[i].name);
 		}
 	}
 
@@ -36,7 +37,7 @@ public class SpriteController : MonoBehaviour {
 	public void Change(string sprite_name){
 		for(int i = 0; i < sprites.Count; i++){
 			// The first match wins when two sprites share a name.
-			if(name[i] == sprite_name){
+			if(sprite_names[i] == sprite_name){
 		   		unity_sprite.sprite = sprites[i];
 				return;
 			}
@@ -66,7 +67,7 @@ public class SpriteController : MonoBehaviour {
 	/// </summary>
 	public int GetNowSpriteNum(){
 		for(int i = 0; i < sprites.Count; i++){
-			if(name[i] == unity_sprite.sprite.name){
+			if(sprite_names[i] == unity_sprite.sprite.name){
 				return i;
 			}
 		}
