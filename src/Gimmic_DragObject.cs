@@ -23,10 +23,10 @@ using UnityEngine.Events;
 		}
 
 		public void Event_ObjectRelease() {
-			StartCoroutine( Event_SetEgg() );
+			StartCoroutine( Event_ObjectSet() );
 		}
 
-		private IEnumerator Event_SetEgg(){	
+		private IEnumerator Event_ObjectSet(){	
 			// Waits one frame so each slot's UnityPhysicsTrigger has its object_name updated after
 			// the drop.
 			yield return null;		

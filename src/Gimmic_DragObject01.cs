@@ -26,10 +26,10 @@ using UnityEngine.Events;
 		}
 
 		public void Event_ObjectRelease() {
-			StartCoroutine( Event_SetEgg() );
+			StartCoroutine( Event_ObjectSet() );
 		}
 
-		private IEnumerator Event_SetEgg(){	
+		private IEnumerator Event_ObjectSet(){	
 			// Waits one frame so the slot triggers report the dropped item.
 			yield return null;		
 			input_text = string.Empty;
